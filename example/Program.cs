@@ -1,0 +1,2 @@
+using System;
+public static class Program { public static int Main() { return 0; } }

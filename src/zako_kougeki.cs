@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Held in a field by the scripts; no member of it is used.
+/// </summary>
+public class zako_kougeki : MonoBehaviour {
+}
