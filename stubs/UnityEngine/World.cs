@@ -25,6 +25,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            foreach (GameObject r in roots.ToArray()) DestroyNow(r);
             roots.Clear(); invokes.Clear(); coroutines.Clear(); waits.Clear(); toDestroy.Clear();
             pendingScene = null; running = false; fixedAccumulator = 0;
         }
