@@ -144,13 +144,20 @@ public class BattleStage
         fill.transform.SetParent(bar.transform);
         hb.bar = fill;
         z.hp_obj = bar;
-        GameObject corpse = Host.Prefab("kirimomi");
-        corpse.AddComponent<kirimomi_s>();
-        z.kirimomi = corpse;
-        z.kirimomi_tate = corpse;
+        z.kirimomi = Corpse("kirimomi");
+        z.kirimomi_tate = Corpse("kirimomi_tate");
+        z.b_die = Corpse("b_die");
         Fill(z, "tank", "ochi", "kirimomi_wtu", "ya_utu");
         Bone(e, "waist", "waist");
         return e;
+    }
+
+    // What a fallen enemy leaves.
+    static GameObject Corpse(string name)
+    {
+        GameObject c = Host.Prefab(name);
+        c.AddComponent<kirimomi_s>();
+        return c;
     }
 
     // A child bone with its own kinematic body and trigger collider, as the rigged models have.

@@ -2813,6 +2813,10 @@ public class zako : MonoBehaviour
 
     void kaihi_at_keisan(string houkou)
     {
+        // The dodge plays its side's animation and slides for 0.3 s, then counterattacks.
+        anim.SetBool("kaihi_" + houkou, true);
+        Invoke("kaihi_kaihou", 0.3f);
+        Invoke("kaihi_2kougeki", 0.3f);
     }
 
     void kaihi_2kougeki()
