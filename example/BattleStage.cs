@@ -149,6 +149,7 @@ public class BattleStage
         z.b_die = Corpse("b_die");
         Fill(z, "tank", "ochi", "kirimomi_wtu", "ya_utu");
         Bone(e, "waist", "waist");
+        if (name.StartsWith("boss")) Bone(e, "kumi_ba", "boss");
         return e;
     }
 

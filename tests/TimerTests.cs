@@ -1,0 +1,107 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Job 6: the round timer and the grapple contest, on the example's battle stage.
+public class TimerTests : Fresh
+{
+    readonly BattleStage stage;
+
+    public TimerTests()
+    {
+        stage = BattleStage.Build(1, 1);
+        Host.Run(1);
+    }
+
+    string Label { get { return stage.timmer.GetComponent<UILabel>().text; } }
+
+    [Fact]
+    public void CountdownStartsWithTheRoundAndShowsMinutesAndSeconds()
+    {
+        Assert.False(stage.timmer.timer_rock);
+        Assert.Matches("^1:(39|40)$", Label);
+        Host.Run(2);
+        Assert.True(stage.timmer.timer_rock);
+        Assert.Matches("^1:(39|40)$", Label);
+        stage.timmer.endDateTime = DateTime.Now.AddSeconds(65.5);
+        Host.Step();
+        Assert.Equal("1:05", Label);
+    }
+
+    [Fact]
+    public void TimeOutIsJudgedOnceAsASuccessWhileTheCountIsNotNegative()
+    {
+        Host.Run(2);
+        stage.timmer.endDateTime = DateTime.Now.AddSeconds(-1);
+        Host.Step();
+        Assert.Equal("0:00", Label);
+        Assert.True(stage.timmer.time_out_seikou);
+        Assert.True(stage.timmer.timeup.activeSelf);
+        Assert.False(stage.timmer.q_faild);
+        stage.score.tou_k = -1;
+        Host.Step();
+        Assert.False(stage.timmer.q_faild);
+    }
+
+    [Fact]
+    public void TimeOutWithANegativeCountFailsTheQuest()
+    {
+        Host.Run(2);
+        stage.score.tou_k = -1;
+        stage.timmer.endDateTime = DateTime.Now.AddSeconds(-1);
+        Host.Step();
+        Assert.True(stage.timmer.q_faild);
+        Assert.False(stage.timmer.time_out_seikou);
+    }
+
+    // The boss form grabs the boss; the contest's taps decide the grapple.
+    ochi_follow Grapple()
+    {
+        Host.Run(2);
+        zako enemy = stage.zakochara.transform.GetChild(0).GetComponent<zako>();
+        enemy.kaihi_hind = 0;
+        enemy.transform.rotation = Quaternion.LookRotation(stage.Player.transform.position - enemy.transform.position);
+        enemy.oat01hit = true;
+        Host.Run(2.5f);
+        stage.Player.ochi_sp();
+        Host.Run(4);
+        ochi_follow boss_form = stage.Player;
+        Assert.Equal(2, boss_form.big_ba);
+        Tap();
+        Host.Run(1);
+        Assert.True(stage.timmer.kumi_game.activeSelf);
+        Assert.True(stage.score.game_on);
+        return boss_form;
+    }
+
+    void Tap()
+    {
+        stage.Touch(640, 360, true);
+        Host.Step();
+        stage.Touch(640, 360, false);
+        Host.Step(8);
+    }
+
+    [Fact]
+    public void TapsFillTheContestBarAndAWinGoesToTheCharacter()
+    {
+        ochi_follow boss_form = Grapple();
+        for (int i = 0; i < 4; i++) Tap();
+        Assert.True(stage.timmer.sliderCtrl > 0.6f);
+        Host.Run(5);
+        Assert.True(stage.timmer.kumi_win.activeSelf);
+        Assert.True(boss_form.kumi_seihi);
+        Host.Run(1);
+        Assert.False(stage.score.game_on);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void WithoutTapsTheBarDrainsAndTheGrappleIsLost()
+    {
+        ochi_follow boss_form = Grapple();
+        Host.Run(5);
+        Assert.True(stage.timmer.kumi_lose.activeSelf);
+        Assert.False(boss_form.kumi_seihi);
+    }
+}
