@@ -1068,6 +1068,11 @@ public class ochi_follow : MonoBehaviour
             //決め打ち
             Invoke("FlickOff", 0.8f);
             ClickOn();
+            // Holding still past the tap window charges the special gauge; the tutorial locks it.
+            if (!tuto_tame)
+            {
+                Invoke("pow_tame_fix", 0.5f);
+            }
 
         }
 

@@ -109,13 +109,25 @@ public class CharacterTests : Fresh
     }
 
     [Fact]
-    public void SpecialTurnsIntoTheBossForm()
+    public void HoldingStillChargesTheGaugeAndAFullGaugeStartsTheBossForm()
     {
         Started();
-        player.ochi_sp();
+        hitu_gage gauge = stage.hitu_gage.GetComponent<hitu_gage>();
+        Touch(640, true);
+        Host.Run(0.4f);
+        Assert.Equal(0, gauge.gage);
+        Host.Run(1);
+        Assert.True(gauge.gage > 0);
+        Assert.True(player.GetComponent<Animator>().GetBool("tame"));
+        Host.Send(stage.hitu_gage, "OnClick");
+        Host.Run(4);
+        Assert.True(stage.syoutai.hitu_on);
+        Touch(640, false);
+        Host.Send(stage.hitu_gage, "OnClick");
+        Assert.False(stage.syoutai.hitu_on);
+        Assert.Equal(0, gauge.gage);
         Host.Run(3.2f);
         Assert.Null(GameObject.Find("ba01(Clone)"));
-        Assert.NotNull(GameObject.Find("ba01_b(Clone)"));
         Assert.Equal("ba01_b(Clone)", stage.cam_top.chara_m.name);
         Assert.Equal(1, stage.Player.big_ba);
         Assert.Empty(Host.Errors);

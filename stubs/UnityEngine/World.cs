@@ -92,14 +92,16 @@ namespace UnityEngine
             }
             foreach (Transform ch in g.transform.children.ToArray()) Wake(ch.gameObject);
         }
-        static void Each(string method, bool startFirst)
+        // Start runs for every new behaviour before any of them updates.
+        static void StartPending()
         {
             foreach (MonoBehaviour mb in Active<MonoBehaviour>())
-            {
-                if (mb.IsGone || !mb.enabled || !mb.gameObject.activeInHierarchy) continue;
-                if (!mb.started) { if (!startFirst) continue; mb.started = true; Call(mb, "Start", null); }
-                if (!mb.IsGone && mb.enabled) Call(mb, method, null);
-            }
+                if (!mb.started && !mb.IsGone && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null); }
+        }
+        static void Each(string method)
+        {
+            foreach (MonoBehaviour mb in Active<MonoBehaviour>())
+                if (mb.started && !mb.IsGone && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, method, null);
         }
 
         internal static void Frame(float dt)
@@ -111,22 +113,23 @@ namespace UnityEngine
             Time.frameCount++;
             Input.BeginFrame();
             foreach (GameObject r in roots.ToArray()) if (r.InScene) Wake(r);
+            StartPending();
             fixedAccumulator += Time.deltaTime;
             while (fixedAccumulator >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 float keep = Time.deltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                Each("FixedUpdate", true);
+                Each("FixedUpdate");
                 Physics.Step(Time.fixedDeltaTime);
                 Time.deltaTime = keep;
             }
             foreach (Animator a in Active<Animator>()) a.Advance(Time.deltaTime);
             foreach (NavMeshAgent a in Active<NavMeshAgent>()) a.Advance(Time.deltaTime);
-            Each("Update", true);
+            Each("Update");
             RunInvokes();
             ResumeCoroutines(false);
-            Each("LateUpdate", false);
+            Each("LateUpdate");
             ResumeCoroutines(true);
             RunDestroys();
             if (pendingScene != null) LoadScene();
