@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The room camera ("camera_maneger"). zoom_out 1 pulls it back to look into the open chest and 2
-/// brings it back (then 0); z_on is set while it is still moving. Between zooms it follows
-/// cam_target: a dragged item (item_c_cam) or the character using an item (chara_cam), until
-/// cansel_cam sends it back to where it started.
+/// brings it back (then 0); z_on is set while it is still moving. While an item (cam_target) is
+/// dragged, item_c_cam holds the view still; chara_cam turns it to the character using an item,
+/// until cansel_cam turns it back to where it looked at first.
 /// </summary>
 public class CameraMove : MonoBehaviour {
 	public int zoom_out = 0;
@@ -12,22 +12,27 @@ public class CameraMove : MonoBehaviour {
 	public GameObject cam_target;
 	// Set while a returned item's use is being cut short.
 	public bool item_cansel = false;
-	// The camera is at, or going back to, its starting place.
+	// The camera looks, or turns back, the way it started.
 	public bool moto = true;
 	// Which character the camera is on.
 	public bool use_baba = false;
 	public bool use_jiji = false;
-	public Vector3 zoom_ofset = new Vector3 (0, 1, -3);
-	public Vector3 target_ofset = new Vector3 (0, 1, -5);
+	// How far it pulls back along its facing, and how fast it moves and turns.
+	public float zoom_kyori = 3f;
 	public float speed = 5f;
+	public float kaiten_speed = 90f;
 	Vector3 moto_pos;
+	Quaternion moto_rot;
 
 	void Start () {
 		moto_pos = transform.position;
+		moto_rot = transform.rotation;
 	}
 
 	public void item_c_cam () {
 		moto = false;
+		use_jiji = false;
+		use_baba = false;
 	}
 
 	public void chara_cam (string tagName) {
@@ -50,14 +55,20 @@ public class CameraMove : MonoBehaviour {
 	void LateUpdate () {
 		Vector3 target = moto_pos;
 		if (zoom_out == 1) {
-			target = moto_pos + zoom_ofset;
-		} else if (!moto && cam_target != null) {
-			target = cam_target.transform.position + target_ofset;
+			target = moto_pos - moto_rot * Vector3.forward * zoom_kyori;
 		}
 		transform.position = Vector3.MoveTowards (transform.position, target, speed * Time.deltaTime);
 		z_on = transform.position != target;
 		if (zoom_out == 2 && !z_on) {
 			zoom_out = 0;
+		}
+		Quaternion muki = moto ? moto_rot : transform.rotation;
+		if (!moto && cam_target != null && (use_jiji || use_baba)) {
+			muki = Quaternion.LookRotation (cam_target.transform.position - transform.position);
+		}
+		float kakudo = Quaternion.Angle (transform.rotation, muki);
+		if (kakudo > 0.01f) {
+			transform.rotation = Quaternion.Slerp (transform.rotation, muki, kaiten_speed * Time.deltaTime / kakudo);
 		}
 	}
 }
