@@ -112,29 +112,30 @@ public class BattleStage
     // The player's prefab: the character with its Animator, body and colliders.
     static GameObject PlayerPrefab(string name)
     {
-        GameObject p = Host.Prefab(name);
-        p.tag = "big_ba";
-        p.layer = 10;
-        p.AddComponent<Animator>();
-        p.AddComponent<Rigidbody>();
-        p.AddComponent<CapsuleCollider>();
-        p.AddComponent<RagdollHelper2>();
+        GameObject p = Body(name, "big_ba", 10);
         Fill(p.AddComponent<ochi_follow>(), "zako_target");
         Bone(p, "Hips", "waist2");
         return p;
     }
 
+    // A rigged character prefab: Animator, body, capsule and ragdoll switch.
+    static GameObject Body(string name, string tag, int layer)
+    {
+        GameObject b = Host.Prefab(name);
+        b.tag = tag;
+        b.layer = layer;
+        b.AddComponent<Animator>();
+        b.AddComponent<Rigidbody>();
+        b.AddComponent<CapsuleCollider>();
+        b.AddComponent<RagdollHelper2>();
+        return b;
+    }
+
     // An enemy prefab: zako with its Animator, agent, body, collider and HP bar.
     static GameObject Enemy(string name)
     {
-        GameObject e = Host.Prefab(name);
-        e.tag = "ene_hon";
-        e.layer = 9;
-        e.AddComponent<Animator>();
+        GameObject e = Body(name, "ene_hon", 9);
         e.AddComponent<NavMeshAgent>();
-        e.AddComponent<Rigidbody>();
-        e.AddComponent<CapsuleCollider>();
-        e.AddComponent<RagdollHelper2>();
         e.AddComponent<Pausable>();
         zako z = e.AddComponent<zako>();
         GameObject bar = new GameObject("hp");
