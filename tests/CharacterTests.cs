@@ -126,10 +126,20 @@ public class CharacterTests : Fresh
         Host.Send(stage.hitu_gage, "OnClick");
         Assert.False(stage.syoutai.hitu_on);
         Assert.Equal(0, gauge.gage);
-        Host.Run(3.2f);
+        Host.Run(1);
+        Assert.InRange(player.transform.localScale.x, 1.6f, 2.0f);
+        Host.Run(2.2f);
         Assert.Null(GameObject.Find("ba01(Clone)"));
         Assert.Equal("ba01_b(Clone)", stage.cam_top.chara_m.name);
-        Assert.Equal(1, stage.Player.big_ba);
+        ochi_follow boss_form = stage.Player;
+        Assert.Equal(1, boss_form.big_ba);
+
+        Host.Run(1);
+        float yaw = boss_form.transform.eulerAngles.y;
+        Touch(640, true);
+        Touch(640, false);
+        Host.Run(1.7f);
+        Assert.Equal((yaw + 270) % 360, boss_form.transform.eulerAngles.y, 0);
         Assert.Empty(Host.Errors);
     }
 }
