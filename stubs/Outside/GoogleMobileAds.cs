@@ -8,7 +8,6 @@ namespace GoogleMobileAds.Api
     {
         public bool shown, destroyed;
         public void Show() { shown = true; }
-        public void Hide() { shown = false; }
         public void Destroy() { destroyed = true; shown = false; }
     }
 }

@@ -15,5 +15,4 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    public string spriteName;
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
         }
         public static void Run(float seconds)
         {
-            Step(Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime)));
+            Step(System.Math.Max(1, Mathf.RoundToInt(seconds / FrameTime)));
         }
 
         // The pointer (mouse or the first touch) for the frames that follow.

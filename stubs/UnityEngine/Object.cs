@@ -107,7 +107,6 @@ namespace UnityEngine
             return c;
         }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
@@ -142,8 +141,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             List<GameObject> l = new List<GameObject>();
@@ -163,14 +160,7 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return go.GetComponent(t); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public bool CompareTag(string t) { return go.tag == t; }
-        public void SendMessage(string method) { go.SendMessage(method); }
-        public void SendMessage(string method, object value) { go.SendMessage(method, value); }
-        public void SendMessage(string method, object value, SendMessageOptions o) { go.SendMessage(method, value, o); }
         // Engine components copy all their state when instantiated.
         internal virtual Component CloneFor(GameObject target)
         {
@@ -184,19 +174,15 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout = true;
 
-        public void Invoke(string method, float time) { World.AddInvoke(this, method, time, -1); }
-        public void InvokeRepeating(string method, float time, float rate) { World.AddInvoke(this, method, time, rate); }
+        public void Invoke(string method, float time) { World.AddInvoke(this, method, time); }
         public void CancelInvoke() { World.CancelInvoke(this, null); }
         public void CancelInvoke(string method) { World.CancelInvoke(this, method); }
-        public bool IsInvoking(string method) { return World.IsInvoking(this, method); }
         public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
         public Coroutine StartCoroutine(string method, object value)
@@ -205,9 +191,6 @@ namespace UnityEngine
             object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
             return StartCoroutine((IEnumerator)r);
         }
-        public void StopCoroutine(string method) { World.StopCoroutines(this, method); }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.stopped = true; }
-        public void StopAllCoroutines() { World.StopCoroutines(this, null); }
         public static void print(object message) { Debug.Log(message); }
         internal override Component CloneFor(GameObject target)
         {
@@ -241,10 +224,9 @@ namespace UnityEngine
 
     public class Coroutine
     {
-        internal bool stopped, done;
+        internal bool done;
         internal IEnumerator routine;
         internal MonoBehaviour owner;
-        internal string method;
     }
 
     public class Transform : Component, IEnumerable
@@ -313,14 +295,9 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
         public void Rotate(Vector3 euler) { Rotate(euler.x, euler.y, euler.z); }
         public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void Translate(Vector3 d) { position += rotation * d; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void LookAt(Transform t) { LookAt(t.position); }
-        public void LookAt(Vector3 p) { rotation = Quaternion.LookRotation(p - position); }
         internal override Component CloneFor(GameObject target)
         {
             Transform t = target.transform;

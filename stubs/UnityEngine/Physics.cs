@@ -145,7 +145,6 @@ namespace UnityEngine
     {
         public static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         public static int NameToLayer(string n) { return names.IndexOf(n); }
-        public static int GetMask(params string[] ns) { int m = 0; foreach (string n in ns) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public static class Physics

@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static bool running;
-        class Invocation { public MonoBehaviour mb; public string method; public float due, rate; }
+        class Invocation { public MonoBehaviour mb; public string method; public float due; }
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         class Waiting { public Coroutine co; public float until = -1; public bool endOfFrame; public Coroutine inner; }
@@ -137,17 +137,13 @@ namespace UnityEngine
         }
 
         // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour mb, string m, float t, float rate)
+        internal static void AddInvoke(MonoBehaviour mb, string m, float t)
         {
-            invokes.Add(new Invocation { mb = mb, method = m, due = Time.time + t, rate = rate });
+            invokes.Add(new Invocation { mb = mb, method = m, due = Time.time + t });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string m)
         {
             invokes.RemoveAll(i => i.mb == (object)mb && (m == null || i.method == m));
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string m)
-        {
-            return invokes.Exists(i => i.mb == (object)mb && i.method == m);
         }
         static void RunInvokes()
         {
@@ -156,8 +152,8 @@ namespace UnityEngine
                 Invocation next = null;
                 foreach (Invocation i in invokes) if (i.due <= Time.time && (next == null || i.due < next.due)) next = i;
                 if (next == null) return;
-                if (next.rate > 0) next.due += next.rate; else invokes.Remove(next);
-                if (next.mb.IsGone) { invokes.Remove(next); continue; }
+                invokes.Remove(next);
+                if (next.mb.IsGone) continue;
                 Call(next.mb, next.method, null);
             }
         }
@@ -169,11 +165,6 @@ namespace UnityEngine
             coroutines.Add(co);
             Advance(co);
             return co;
-        }
-        internal static void StopCoroutines(MonoBehaviour mb, string method)
-        {
-            foreach (Coroutine c in coroutines)
-                if (c.owner == (object)mb && (method == null || c.routine.GetType().Name.Contains("<" + method + ">"))) c.stopped = true;
         }
         static void Advance(Coroutine co)
         {
@@ -194,11 +185,11 @@ namespace UnityEngine
         {
             foreach (Coroutine co in coroutines.ToArray())
             {
-                if (co.stopped || co.owner.IsGone || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); waits.Remove(co); continue; }
+                if (co.owner.IsGone || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); waits.Remove(co); continue; }
                 Waiting w;
                 if (!waits.TryGetValue(co, out w) || w.endOfFrame != endOfFrame) continue;
                 if (w.until >= 0 && Time.time < w.until) continue;
-                if (w.inner != null && !w.inner.done && !w.inner.stopped) continue;
+                if (w.inner != null && !w.inner.done) continue;
                 Advance(co);
             }
         }
