@@ -422,6 +422,8 @@ public class zako : MonoBehaviour
 
         syoutai = GameObject.Find("syoutai").GetComponent<syoutai>();
 
+        camera_fade = GameObject.Find("Main Camera").GetComponent<camera_fade>();
+
         agent = GetComponent<NavMeshAgent>();
 
         //攻撃回数ランダム

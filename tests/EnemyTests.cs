@@ -126,4 +126,20 @@ public class EnemyTests : Fresh
         Assert.InRange(p.x, -0.5f, 0.5f);
         Assert.InRange(p.z, 14.5f, 15.5f);
     }
+
+    [Fact]
+    public void BossChargeShowsTheBossCameraForThreeSeconds()
+    {
+        Start(1, 1);
+        Hit(Enemy(0), 0);
+        Host.Run(2.5f);
+        zako boss = Enemy(0);
+        boss.enkyori_ran = 100;
+        Host.Send(boss.gameObject, "hanare_bos");
+        camera_fade fade = GameObject.Find("Main Camera").GetComponent<camera_fade>();
+        Assert.True(fade.boss_at);
+        Host.Run(3.1f);
+        Assert.False(fade.boss_at);
+        Assert.Empty(Host.Errors);
+    }
 }
