@@ -276,7 +276,7 @@ public class zako : MonoBehaviour
     public int totu_kougeki = 5;
     float totu_speed = 30f;
 
-    GameObject totu_col;
+    public GameObject totu_col;
 
     zako_kougeki ya_kougeki;
 

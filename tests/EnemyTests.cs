@@ -128,7 +128,7 @@ public class EnemyTests : Fresh
     }
 
     [Fact]
-    public void BossChargeShowsTheBossCameraForThreeSeconds()
+    public void BossChargesShowTheBossCameraAndSwitchTheChargeHitOff()
     {
         Start(1, 1);
         Hit(Enemy(0), 0);
@@ -140,6 +140,12 @@ public class EnemyTests : Fresh
         Assert.True(fade.boss_at);
         Host.Run(3.1f);
         Assert.False(fade.boss_at);
+        Host.Send(boss.gameObject, "at_hit_totu");
+        Host.Send(boss.gameObject, "hanare_bos2");
+        Assert.True(boss.GetComponent<Animator>().GetBool("totu"));
+        Assert.True(boss.totu_col.activeSelf);
+        Host.Run(1.1f);
+        Assert.False(boss.totu_col.activeSelf);
         Assert.Empty(Host.Errors);
     }
 }
