@@ -154,7 +154,8 @@ namespace UnityEngine
                 if (next == null) return;
                 invokes.Remove(next);
                 if (next.mb.IsGone) continue;
-                Call(next.mb, next.method, null);
+                if (!Call(next.mb, next.method, null))
+                    Console.WriteLine("Trying to Invoke method: " + next.mb.GetType().Name + "." + next.method + " couldn't be called.");
             }
         }
 
