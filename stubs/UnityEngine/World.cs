@@ -16,7 +16,7 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour mb; public string method; public float due; }
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        class Waiting { public Coroutine co; public float until = -1; public bool endOfFrame; public Coroutine inner; }
+        class Waiting { public Coroutine co; public float until = -1; public bool endOfFrame; public Coroutine inner; public int frame; }
         static readonly Dictionary<Coroutine, Waiting> waits = new Dictionary<Coroutine, Waiting>();
         static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -175,7 +175,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); more = false; }
             if (!more) { co.done = true; coroutines.Remove(co); return; }
             object y = co.routine.Current;
-            Waiting w = new Waiting { co = co };
+            Waiting w = new Waiting { co = co, frame = Time.frameCount };
             if (y is WaitForSeconds) w.until = Time.time + ((WaitForSeconds)y).seconds;
             else if (y is WaitForEndOfFrame) w.endOfFrame = true;
             else if (y is Coroutine) w.inner = (Coroutine)y;
@@ -189,6 +189,8 @@ namespace UnityEngine
                 if (co.owner.IsGone || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); waits.Remove(co); continue; }
                 Waiting w;
                 if (!waits.TryGetValue(co, out w) || w.endOfFrame != endOfFrame) continue;
+                // yield null waits for the next frame; end of frame may be this one's.
+                if (!endOfFrame && w.frame == Time.frameCount) continue;
                 if (w.until >= 0 && Time.time < w.until) continue;
                 if (w.inner != null && !w.inner.done) continue;
                 Advance(co);
