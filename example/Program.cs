@@ -43,8 +43,8 @@ public static class Program
     static string Actions(ochi_follow p)
     {
         Animator a = p.GetComponent<Animator>();
-        string state = a.GetCurrentAnimatorStateInfo(0).IsName("Idle") ? "idle" : a.GetCurrentAnimatorStateInfo(0).IsName("ikusa_kaihi") ? "dodge" : "attack";
-        if (a.GetCurrentAnimatorStateInfo(0).fullPathHash == 0) state = "-";
+        AnimatorStateInfo s = a.GetCurrentAnimatorStateInfo(0);
+        string state = s.fullPathHash == 0 ? "-" : s.IsName("Idle") ? "idle" : s.IsName("ikusa_kaihi") ? "dodge" : "attack";
         return state + (a.GetBool("walk") ? " walk" : "") + (p.zako_target != null ? " target " + p.zako_target.name : "");
     }
 
@@ -52,12 +52,13 @@ public static class Program
     static float clipEnd;
     static string endEvent;
 
-    // What the character's controller asset plays for the touches driven here: a raised attack
+    // What the character's controller asset plays for the touches driven here: Idle first; a raised attack
     // bool plays its attack state and, at the clip's end, sends its mot_end event; a dodge plays
     // its state; the follow-through returns to Idle.
     static void Animate(ochi_follow p)
     {
         Animator a = p.GetComponent<Animator>();
+        if (a.GetCurrentAnimatorStateInfo(0).fullPathHash == 0) a.Play("Idle");
         for (int n = 1; n <= 3; n++)
             if (Rose(a, "at0" + n)) { a.Play("ikusa_at0" + n); clipEnd = Time.time + 0.5f; endEvent = "mot_end" + n; }
         if (Rose(a, "kaihi")) { a.Play("ikusa_kaihi"); clipEnd = Time.time + 0.5f; endEvent = null; }
