@@ -4,7 +4,7 @@ using UnityEngine;
 /// A room character ("jiji_main" or "ochi_main"). The player can lift it by dragging it (mochiage).
 /// An item handed to it (item_mot, item_pos) makes it walk there (foot_walk_f) and use it: its mode
 /// in score_total (item_mode_j or item_mode_b) goes from 1 (handed) to 2 (in use), item_eff plays at
-/// item_eff_pos, and the item is pushed along z by zpow. r_l is the side it stands on.
+/// item_eff_pos, and the item's use pushes it along z by zpow. r_l is the side it stands on.
 /// </summary>
 public class DragRigidbody : MonoBehaviour {
 	public int item_mot = 0;
@@ -51,10 +51,9 @@ public class DragRigidbody : MonoBehaviour {
 			GameObject eff = Instantiate (item_eff) as GameObject;
 			eff.transform.position = item_eff_pos.position;
 		}
-		foreach (GameObject item in GameObject.FindGameObjectsWithTag ("item")) {
-			if (item.name.IndexOf ("item0" + item_mot) == 0 && item.GetComponent<Rigidbody> () != null) {
-				item.GetComponent<Rigidbody> ().AddForce (0, 0, zpow);
-			}
+		Rigidbody body = GetComponent<Rigidbody> ();
+		if (body != null) {
+			body.AddForce (0, 0, zpow);
 		}
 	}
 

@@ -98,6 +98,7 @@ public class Room
         g.transform.position = new Vector3(x, 0, 0);
         g.AddComponent<Animator>();
         g.AddComponent<CapsuleCollider>();
+        g.AddComponent<Rigidbody>();
         g.AddComponent<DragRigidbody>();
         return g;
     }

@@ -177,6 +177,7 @@ public class RoomTests : Fresh
         Assert.False(baba.foot_walk_f);
         Assert.Equal(2, room.score.item_mode_b);
         Assert.Equal(baba.item_pos.x, room.baba.transform.position.x, 3);
+        Assert.True(room.baba.GetComponent<Rigidbody>().velocity.z < 0);
         Assert.Empty(Host.Errors);
     }
 }
