@@ -55,7 +55,6 @@ namespace UnityEngine
         public int layer;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -81,7 +80,7 @@ namespace UnityEngine
             if (value && InScene && activeInHierarchy) World.Wake(this);
         }
 
-        public T GetComponent<T>() { foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c; return default(T); }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type t) { foreach (Component c in components) if (t.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
         public T[] GetComponents<T>() { List<T> l = new List<T>(); foreach (Component c in components) if (c is T && !c.destroyed) l.Add((T)(object)c); return l.ToArray(); }
         public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : default(T); }
@@ -108,9 +107,6 @@ namespace UnityEngine
         }
 
 
-        public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
         public void SendMessage(string method, object value, SendMessageOptions options)
         {
             bool found = false;
@@ -199,26 +195,31 @@ namespace UnityEngine
             MonoBehaviour c = (MonoBehaviour)Activator.CreateInstance(GetType(), true);
             c.go = target;
             c.enabled = enabled;
-            for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false))
-                        f.SetValue(c, f.GetValue(this));
+            foreach (FieldInfo f in ScriptFields())
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false))
+                    f.SetValue(c, f.GetValue(this));
             return c;
         }
-        internal override void Remap(Func<object, object> map)
+        // The fields the script's own classes declare.
+        IEnumerable<FieldInfo> ScriptFields()
         {
             for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    yield return f;
+        }
+        internal override void Remap(Func<object, object> map)
+        {
+            foreach (FieldInfo f in ScriptFields())
+            {
+                object v = f.GetValue(this);
+                if (v is Object) f.SetValue(this, map(v));
+                else if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType()))
                 {
-                    object v = f.GetValue(this);
-                    if (v is Object) f.SetValue(this, map(v));
-                    else if (v is Array && typeof(Object).IsAssignableFrom(v.GetType().GetElementType()))
-                    {
-                        Array a = (Array)((Array)v).Clone();
-                        for (int i = 0; i < a.Length; i++) a.SetValue(map(a.GetValue(i)), i);
-                        f.SetValue(this, a);
-                    }
+                    Array a = (Array)((Array)v).Clone();
+                    for (int i = 0; i < a.Length; i++) a.SetValue(map(a.GetValue(i)), i);
+                    f.SetValue(this, a);
                 }
+            }
         }
     }
 

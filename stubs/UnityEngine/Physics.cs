@@ -13,10 +13,9 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
-        public bool isKinematic, useGravity = true, detectCollisions = true;
-        public float mass = 1, drag, angularDrag = 0.05f;
+        public bool isKinematic, useGravity = true;
+        public float mass = 1;
         public RigidbodyInterpolation interpolation;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
         public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
@@ -45,10 +44,6 @@ namespace UnityEngine
         public bool Intersects(Bounds o)
         {
             return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
-        }
-        public bool Contains(Vector3 p)
-        {
-            return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
         }
         // Slab test: distance along the ray to the box, or -1.
         internal float RayDistance(Vector3 o, Vector3 d)
@@ -110,13 +105,12 @@ namespace UnityEngine
             get { Vector3 s = Vector3.one * (radius * 2); s[direction] = Math.Max(height, radius * 2); return s; }
         }
     }
-    public class MeshCollider : Collider { }
 
     public class SpringJoint : Component
     {
         public Rigidbody connectedBody;
-        public Vector3 anchor, connectedAnchor;
-        public float spring = 10, damper = 0.2f, maxDistance;
+        public Vector3 anchor;
+        public float spring = 10, damper = 0.2f;
         internal override void Remap(Func<object, object> map) { connectedBody = (Rigidbody)map(connectedBody); }
     }
 
@@ -188,7 +182,7 @@ namespace UnityEngine
             {
                 Rigidbody b = j.connectedBody;
                 if (b == null || b.isKinematic) continue;
-                Vector3 pull = j.transform.TransformPoint(j.anchor) - b.transform.TransformPoint(j.connectedAnchor);
+                Vector3 pull = j.transform.TransformPoint(j.anchor) - b.transform.position;
                 b.velocity += (pull * j.spring - b.velocity * j.damper) * (dt / b.mass);
             }
             foreach (Rigidbody r in bodies)

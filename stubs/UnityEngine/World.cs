@@ -107,7 +107,6 @@ namespace UnityEngine
         internal static void Frame(float dt)
         {
             running = true;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
