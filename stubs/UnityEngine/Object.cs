@@ -225,7 +225,6 @@ namespace UnityEngine
 
     public class Coroutine
     {
-        internal bool done;
         internal IEnumerator routine;
         internal MonoBehaviour owner;
     }

@@ -16,7 +16,7 @@ namespace UnityEngine
         class Invocation { public MonoBehaviour mb; public string method; public float due; }
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        class Waiting { public Coroutine co; public float until = -1; public bool endOfFrame; public Coroutine inner; public int frame; }
+        class Waiting { public float until = -1; public bool endOfFrame; public int frame; }
         static readonly Dictionary<Coroutine, Waiting> waits = new Dictionary<Coroutine, Waiting>();
         static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -172,13 +172,11 @@ namespace UnityEngine
             bool more;
             try { more = co.routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e); more = false; }
-            if (!more) { co.done = true; coroutines.Remove(co); return; }
+            if (!more) { coroutines.Remove(co); return; }
             object y = co.routine.Current;
-            Waiting w = new Waiting { co = co, frame = Time.frameCount };
+            Waiting w = new Waiting { frame = Time.frameCount };
             if (y is WaitForSeconds) w.until = Time.time + ((WaitForSeconds)y).seconds;
             else if (y is WaitForEndOfFrame) w.endOfFrame = true;
-            else if (y is Coroutine) w.inner = (Coroutine)y;
-            else if (y is IEnumerator) w.inner = StartCoroutine(co.owner, (IEnumerator)y);
             waits[co] = w;
         }
         static void ResumeCoroutines(bool endOfFrame)
@@ -191,7 +189,6 @@ namespace UnityEngine
                 // yield null waits for the next frame; end of frame may be this one's.
                 if (!endOfFrame && w.frame == Time.frameCount) continue;
                 if (w.until >= 0 && Time.time < w.until) continue;
-                if (w.inner != null && !w.inner.done) continue;
                 Advance(co);
             }
         }
