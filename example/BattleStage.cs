@@ -15,7 +15,7 @@ public class BattleStage
     public ochi_timmer timmer;
     public syoutai syoutai;
     public GameObject zakochara, jyoutai, hitu_gage, boshp;
-    public GameObject enemyPrefab, bossPrefab;
+    public GameObject enemyPrefab;
 
     // Where the screen's touches go: the play area gets OnPress as NGUI would send it.
     public void Touch(float x, float y, bool down)
@@ -75,7 +75,7 @@ public class BattleStage
             p.transform.position = new Vector3(-10 + 10 * i, 0, 15);
         }
         s.enemyPrefab = Enemy("zako_st" + st_lv);
-        s.bossPrefab = Enemy("boss_stb" + st_lv);
+        GameObject bossPrefab = Enemy("boss_stb" + st_lv);
         s.syoutai = squads.AddComponent<syoutai>();
         s.syoutai.camera_fade = fade;
         s.syoutai.ochi_sound_main = sound_main;
@@ -83,7 +83,7 @@ public class BattleStage
         s.syoutai.retChild = s.zakochara;
         s.syoutai.jikansa_f = 1;
         typeof(syoutai).GetField("ene0" + st_lv).SetValue(s.syoutai, s.enemyPrefab);
-        typeof(syoutai).GetField("ene0" + st_lv + "_b").SetValue(s.syoutai, s.bossPrefab);
+        typeof(syoutai).GetField("ene0" + st_lv + "_b").SetValue(s.syoutai, bossPrefab);
         Fill(s.syoutai);
         for (int i = 0; i < enemies; i++)
         {

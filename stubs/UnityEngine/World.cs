@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the player loop. Awake, Start before the first Update,
 // FixedUpdate on a fixed step, Update, LateUpdate, Invoke by method name on scaled game time,
-// coroutines, Instantiate with references inside the copy remapped, Destroy at the end of the frame,
-// and scene loads. The host drives it through Host.
+// coroutines (yield null, 0, WaitForSeconds, WaitForEndOfFrame), Instantiate with references inside
+// the copy remapped, Destroy at the end of the frame, and scene loads. The host drives it through Host.
 using System;
 using System.Collections;
 using System.Collections.Generic;
