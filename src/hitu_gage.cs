@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The special-move gauge ("hitu_gage"). Charging raises it a little every physics step and each
 /// enemy hit raises it more. When it is full, syoutai.hitu_on is set, and a click on the gauge
-/// starts the player's special (ochi_follow.ochi_sp) and empties it.
+/// starts the player's special (ochi_follow.ochi_sp) and empties it, while the character is in the
+/// normal form (big_ba 0).
 /// </summary>
 public class hitu_gage : MonoBehaviour {
 	// 0 empty to 1 full.
@@ -41,10 +42,11 @@ public class hitu_gage : MonoBehaviour {
 	}
 
 	void OnClick () {
-		if (!syoutai.hitu_on) return;
+		ochi_follow ochi = chara_hyouji.chara_m.GetComponent<ochi_follow> ();
+		if (!syoutai.hitu_on || ochi.big_ba != 0) return;
 		syoutai.hitu_on = false;
 		gage = 0;
 		kasan (0);
-		chara_hyouji.chara_m.GetComponent<ochi_follow> ().ochi_sp ();
+		ochi.ochi_sp ();
 	}
 }

@@ -1068,8 +1068,9 @@ public class ochi_follow : MonoBehaviour
             //決め打ち
             Invoke("FlickOff", 0.8f);
             ClickOn();
-            // Holding still past the tap window charges the special gauge; the tutorial locks it.
-            if (!tuto_tame)
+            // Holding still past the tap window charges the special gauge; the tutorial and the input
+            // locks stop it, as they stop the hold below.
+            if (!tuto_tame && !master_move && !master_tap)
             {
                 Invoke("pow_tame_fix", 0.5f);
             }

@@ -92,12 +92,15 @@ public class CharacterTests : Fresh
     public void HitsLowerHpAndDeathLoadsTheResults()
     {
         Started();
-        player.gud_damege_s(30);
+        UILabel hp = GameObject.Find("ochi_hp").GetComponent<UILabel>();
+        player.gud_damege_s(25);
         Host.Step();
-        Assert.Equal(70, stage.score.ochi_hp);
-        player.fire_damege(10, false);
+        Assert.Equal(75, stage.score.ochi_hp);
+        Assert.Equal("75", hp.text);
+        player.fire_damege(15, false);
         Host.Step();
         Assert.Equal(60, stage.score.ochi_hp);
+        Assert.Equal("60", hp.text);
         Assert.Equal(0, player.shibou);
         player.gud_damege_l(60);
         Host.Step();
@@ -111,8 +114,13 @@ public class CharacterTests : Fresh
     [Fact]
     public void HoldingStillChargesTheGaugeAndAFullGaugeStartsTheBossForm()
     {
-        Started();
         hitu_gage gauge = stage.hitu_gage.GetComponent<hitu_gage>();
+        Touch(640, true);
+        Host.Run(1.2f);
+        Touch(640, false);
+        Assert.Equal(0, gauge.gage);
+        Assert.False(player.GetComponent<Animator>().GetBool("tame"));
+        Started();
         Touch(640, true);
         Host.Run(0.4f);
         Assert.Equal(0, gauge.gage);
@@ -140,6 +148,14 @@ public class CharacterTests : Fresh
         Touch(640, false);
         Host.Run(1.7f);
         Assert.Equal((yaw + 270) % 360, boss_form.transform.eulerAngles.y, 0);
+
+        for (int i = 0; i < 20; i++) gauge.gage_up2();
+        Assert.True(stage.syoutai.hitu_on);
+        Host.Send(stage.hitu_gage, "OnClick");
+        Host.Run(4);
+        Assert.Equal(1, gauge.gage);
+        Assert.Single(GameObject.FindGameObjectsWithTag(boss_form.tag));
+        Assert.Same(boss_form, stage.Player);
         Assert.Empty(Host.Errors);
     }
 }
