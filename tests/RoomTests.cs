@@ -157,27 +157,95 @@ public class RoomTests : Fresh
     }
 
     [Fact]
-    public void ShortTapHandsTheItemToTheNearerCharacter()
+    public void PressedCharacterIsCarriedWithThePointerAndStaysWhereItIsLetGo()
     {
-        GameObject item = Lying(3, new Vector3(1, 0.3f, 0));
+        room.Build();
+        room.Pointer(room.jiji.transform.position, true);
+        Host.Step();
+        for (int i = 1; i <= 20; i++) { room.Pointer(new Vector3(-3 + i * 0.1f, 0, 0), true); Host.Step(); }
+        Vector3 carried = room.jiji.transform.position;
+        Assert.Equal(-1, carried.x, 1);
+        Assert.Equal(0, carried.y, 1);
+        Assert.InRange(carried.z, -0.1f, 0.5f);
+        room.Pointer(new Vector3(-1, 0, 0), false);
+        Host.Run(1);
+        Assert.False(room.jiji.GetComponent<DragRigidbody>().mochiage);
+        Assert.Equal(carried, room.jiji.transform.position);
+    }
+
+    void Tap(GameObject item)
+    {
         room.Pointer(item.transform.position, true);
         Host.Step(3);
         room.Pointer(item.transform.position, false);
         Host.Step();
-        DragRigidbody baba = room.baba.GetComponent<DragRigidbody>();
-        Assert.Equal(3, baba.item_mot);
-        Assert.Equal(1, room.score.jiji_baba);
+    }
+
+    [Fact]
+    public void ShortTapsHandItemsToTheNearerCharacterWhoPutsBackTheOneInUse()
+    {
+        PlayerPrefs.SetInt("item_f4", 2);
+        PlayerPrefsX.SetVector3("item_fv4", new Vector3(-1.5f, 0.3f, -2));
+        PlayerPrefs.SetInt("item_f6", 2);
+        PlayerPrefsX.SetVector3("item_fv6", new Vector3(2.5f, 0.3f, 0));
+        GameObject item2 = Lying(2, new Vector3(-2, 0.3f, 0));
+        DragRigidbody jiji = room.jiji.GetComponent<DragRigidbody>(), baba = room.baba.GetComponent<DragRigidbody>();
+        Animator jiji_anim = room.jiji.GetComponent<Animator>();
+        Tap(item2);
+        Assert.Equal(2, jiji.item_mot);
+        Assert.Equal(0, room.score.jiji_baba);
         Assert.Equal(1, room.score.item_lock);
-        Assert.Equal(1, room.score.item_mode_b);
-        Assert.Equal(0, room.score.item_mode_j);
-        Assert.Equal(0, room.jiji.GetComponent<DragRigidbody>().item_mot);
+        Assert.Equal(1, room.score.item_mode_j);
+        Assert.Equal(0, room.score.item_mode_b);
+        Assert.Equal(0, baba.item_mot);
+        Host.Step(2);
+        Assert.True(jiji.foot_walk_f);
         Host.Run(0.5f);
-        Assert.True(baba.foot_walk_f);
-        Host.Run(3);
-        Assert.False(baba.foot_walk_f);
+        Assert.False(jiji.foot_walk_f);
+        Assert.Equal(2, room.score.item_mode_j);
+        Assert.Equal(jiji.item_pos.x, room.jiji.transform.position.x, 3);
+        Assert.True(jiji_anim.GetBool("item2"));
+        Assert.Equal(4, room.master.charas[1]);
+
+        // The use ends the hand-over: a second item goes to the other character.
+        Host.Run(1.5f);
+        Tap(GameObject.Find("o_item6(Clone)"));
+        Assert.Equal(6, baba.item_mot);
+        Assert.Equal(1, room.score.jiji_baba);
+        Host.Run(1);
         Assert.Equal(2, room.score.item_mode_b);
-        Assert.Equal(baba.item_pos.x, room.baba.transform.position.x, 3);
-        Assert.True(room.baba.GetComponent<Rigidbody>().velocity.z < 0);
+        Assert.True(room.baba.GetComponent<Animator>().GetBool("item6"));
+        Assert.True(room.baba.GetComponent<Rigidbody>().velocity.z > 0);
+
+        // A new item for a character in use puts the old one back on the floor.
+        Host.Run(1.5f);
+        Tap(GameObject.Find("o_item4(Clone)"));
+        Assert.Equal(4, jiji.item_mot);
+        Assert.False(jiji_anim.GetBool("item2"));
+        Assert.Equal(2, room.master.charas[1]);
+        Host.Run(3);
+        Assert.Equal(2, room.score.item_mode_j);
+        Assert.True(jiji_anim.GetBool("item4"));
+        Assert.Equal(-1.5f, room.jiji.transform.position.x, 3);
+        // The floor's friction, which the physics stand-in lacks, ends item 4's push.
+        room.jiji.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Tap(item2);
+        Assert.Equal(2, jiji.item_mot);
+        Host.Run(3.5f);
+        Assert.True(jiji_anim.GetBool("item2"));
+        Assert.False(jiji_anim.GetBool("item4"));
+
+        // Returning the item in use leaves the character standing and the item in the chest.
+        room.Open();
+        Host.Send(room.Slot(2), "OnClick");
+        Host.Step();
+        Assert.Equal(0, room.score.item_mode_j);
+        Assert.Equal(0, jiji.item_mot);
+        Assert.False(jiji_anim.GetBool("item2"));
+        Assert.Equal(1, room.master.charas[1]);
+        Assert.Equal(1, PlayerPrefs.GetInt("item_f2"));
+        Assert.Null(GameObject.Find("o_item2(Clone)"));
+        Assert.Null(room.Slot(2).transform.Find("used(Clone)"));
         Assert.Empty(Host.Errors);
     }
 }
