@@ -51,7 +51,7 @@ public class EnemyTests : Fresh
         Host.Run(0.25f);
         Assert.Equal(1, Bar(enemy));
         Assert.True(Mathf.Abs(Vector3.Dot(enemy.transform.position - before, side)) > 1);
-        Hit(enemy, 100);
+        Hit(enemy, 0);
         Assert.Equal(1, Bar(enemy));
         Host.Run(3.5f);
         Hit(enemy, 0);

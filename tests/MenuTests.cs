@@ -20,7 +20,7 @@ public class MenuTests : Fresh
     {
         GameObject button = new GameObject(name);
         button.AddComponent<AudioSource>();
-        button.AddComponent<ui_botton>();
+        button.AddComponent<ui_botton>().audioClip = new AudioClip { name = "click" };
         Host.Step();
         Host.Send(button, "OnClick");
         return button;

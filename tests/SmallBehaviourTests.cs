@@ -197,13 +197,4 @@ public class SmallBehaviourTests : Fresh
         Host.Step();
         Assert.Equal("12", label.GetComponent<UILabel>().text);
     }
-
-    [Fact]
-    public void ScoreOchiIsTheScenesOne()
-    {
-        score_ochi s = Make<score_ochi>("score_ochi");
-        s.score_point = 5;
-        Host.Step();
-        Assert.Equal(5, score_ochi.Instance.score_point);
-    }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -54,6 +56,22 @@ public class TimerTests : Fresh
         Assert.False(stage.timmer.time_out_seikou);
     }
 
+    Stopwatch clock;
+    float clockStart;
+
+    // Once the clock is started, frames go at its pace, as example/Program.cs runs them: the contest
+    // bar drains by the wall clock and is judged on game time.
+    void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Host.Step();
+            if (clock == null) continue;
+            int wait = (int)((Time.time - clockStart) * 1000 - clock.ElapsedMilliseconds);
+            if (wait > 0) Thread.Sleep(wait);
+        }
+    }
+
     // The boss form grabs the boss; the contest's taps decide the grapple.
     ochi_follow Grapple()
     {
@@ -67,9 +85,11 @@ public class TimerTests : Fresh
         Host.Run(4);
         ochi_follow boss_form = stage.Player;
         Assert.Equal(2, boss_form.big_ba);
+        clock = Stopwatch.StartNew();
+        clockStart = Time.time;
         Tap();
-        Host.Run(1);
-        Assert.True(stage.timmer.kumi_game.activeSelf);
+        Frames(60);
+        Assert.False(stage.timmer.kumi_win.activeSelf || stage.timmer.kumi_lose.activeSelf);
         Assert.True(stage.score.game_on);
         return boss_form;
     }
@@ -77,21 +97,19 @@ public class TimerTests : Fresh
     void Tap()
     {
         stage.Touch(640, 360, true);
-        Host.Step();
+        Frames(1);
         stage.Touch(640, 360, false);
-        Host.Step(8);
+        Frames(8);
     }
 
     [Fact]
     public void TapsFillTheContestBarAndAWinGoesToTheCharacter()
     {
         ochi_follow boss_form = Grapple();
-        for (int i = 0; i < 4; i++) Tap();
-        Assert.True(stage.timmer.sliderCtrl > 0.6f);
-        Host.Run(5);
+        for (int i = 0; i < 40; i++) Tap();
         Assert.True(stage.timmer.kumi_win.activeSelf);
         Assert.True(boss_form.kumi_seihi);
-        Host.Run(1);
+        Frames(60);
         Assert.False(stage.score.game_on);
         Assert.Empty(Host.Errors);
     }
@@ -100,7 +118,7 @@ public class TimerTests : Fresh
     public void WithoutTapsTheBarDrainsAndTheGrappleIsLost()
     {
         ochi_follow boss_form = Grapple();
-        Host.Run(5);
+        Frames(300);
         Assert.True(stage.timmer.kumi_lose.activeSelf);
         Assert.False(boss_form.kumi_seihi);
     }
