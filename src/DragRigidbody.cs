@@ -102,8 +102,8 @@ public class DragRigidbody : MonoBehaviour {
 		GameObject.Find ("hukidashi_m").GetComponent<hukidashi_m> ().hukidashi_f = false;
 	}
 
-	// Puts back the item in use, when a new one is handed over: its animation ends and it lies on the
-	// floor again (state 2, collider on). The new hand-over is left alone.
+	// Puts back the item in use: its animation ends and it lies on the floor again (state 2, collider
+	// on). A new hand-over, made just before, is left alone.
 	public void mot_item_modoshi () {
 		if (item_tukau_n == 0) return;
 		anim.SetBool ("item" + item_tukau_n, false);
