@@ -263,8 +263,8 @@ public class ochi_timmer : MonoBehaviour {
 			// While a pose is in progress, the resume does not rebuild the end time.
 			if (ochi_pose_botton2.pose_tyu ) {
 			} else {
-				startDateTime1 = System.DateTime.Now;
 				endDateTime = System.DateTime.Now + ts_teishi;
+				startDateTime1 = endDateTime - ts1;
 			}
 		}
 	}

@@ -31,6 +31,20 @@ public class TimerTests : Fresh
     }
 
     [Fact]
+    public void PauseAndResumeKeepTheTimePlayedBeforeThePause()
+    {
+        Host.Run(2);
+        Thread.Sleep(1000);
+        Host.Step();
+        Assert.True(stage.score.ts.TotalSeconds >= 2);
+        Host.Send(stage.timmer.gameObject, "OnApplicationPause", true);
+        Host.Send(stage.timmer.gameObject, "OnApplicationPause", false);
+        Host.Step();
+        Assert.True(stage.score.ts.TotalSeconds >= 2);
+        Assert.Matches("^1:3[78]$", Label);
+    }
+
+    [Fact]
     public void TimeOutIsJudgedOnceAsASuccessWhileTheCountIsNotNegative()
     {
         Host.Run(2);
