@@ -1762,7 +1762,7 @@ pow_tame_false();
     {
         // The body velocity is sampled at a point below the origin. Its magnitude feeds the
         // Animator "Speed" float in Update and the stop checks in the attack movement.
-        point = transform.InverseTransformPoint(new Vector3(0, -0.2f, 0));
+        point = transform.TransformPoint(new Vector3(0, -0.2f, 0));
         velocity = rb.GetPointVelocity(point);
 
         if (big_tukami == 1)
@@ -1917,7 +1917,7 @@ pow_tame_false();
                 rb.velocity = force * at_s;
                 if (velocity.magnitude < 0.2)
                 {
-                    atk_idou = false;
+                    atk_idou2 = false;
                 }
                 else
                 {
