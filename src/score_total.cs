@@ -731,7 +731,7 @@ public class score_total : SingletonMonoBehaviour<score_total>
 		//シーン移動しても消えないように（必須）
 		if (this != SingletonMonoBehaviour<score_total>.Instance)
 		{
-			Destroy(this);
+			Destroy(this.gameObject);
 			return;
 		}
 		// Keeps the saved state and the ad listener alive across scene loads.
