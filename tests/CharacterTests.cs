@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 4: the battle character, on the example's battle stage.
+// The battle character, on the example's battle stage.
 public class CharacterTests : Fresh
 {
     readonly BattleStage stage;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 9: the collection viewer's model.
+// The collection viewer's model.
 public class CollectionTests : Fresh
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: enemies, squads and the boss, on the example's battle stage.
+// Enemies, squads and the boss, on the example's battle stage.
 public class EnemyTests : Fresh
 {
     BattleStage stage;

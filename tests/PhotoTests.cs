@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 8: photo mode, its scene as the inspector would wire it.
+// Photo mode, its scene as the inspector would wire it.
 public class PhotoTests : Fresh
 {
     readonly ochi_tokuten_m manager;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 10: the room, its chest and its items.
+// The room, its chest and its items.
 public class RoomTests : Fresh
 {
     readonly Room room;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: the small behaviours.
+// The small behaviours.
 public class SmallBehaviourTests : Fresh
 {
     static GameObject Body(string name, Vector3 at, bool trigger = false)

@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Job 6: the round timer and the grapple contest, on the example's battle stage.
+// The round timer and the grapple contest, on the example's battle stage.
 public class TimerTests : Fresh
 {
     readonly BattleStage stage;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 7: the battle tutorial, on the example's battle stage with buttle_tuto 0.
+// The battle tutorial, on the example's battle stage with buttle_tuto 0.
 public class TutorialTests : Fresh
 {
     readonly BattleStage stage;
