@@ -56,7 +56,7 @@ public class DragRigidbody : MonoBehaviour {
 		score_t.item_mo ();
 		anim.SetBool ("item" + item_mot, true);
 		if (item_eff != null && item_eff_pos != null) {
-			GameObject eff = Instantiate (item_eff) as GameObject;
+			GameObject eff = Instantiate (item_eff);
 			eff.transform.position = item_eff_pos.position;
 		}
 		Rigidbody body = GetComponent<Rigidbody> ();

@@ -30,7 +30,7 @@ public class RagdollGenerator : MonoBehaviour {
 	public void Generate( Transform originalRoot ,   Vector3 originalRoot2, float z_po , int c_f) {
 		
 
-		ragdoll = (GameObject)Instantiate( ragdollPrefab);
+		ragdoll = Instantiate( ragdollPrefab);
 
 
 		r_f = ragdoll.GetComponent<return_model> ();

@@ -48,7 +48,7 @@ public class chara_hyouji : MonoBehaviour {
 						// ch1 spawns too, and babaa moves to x 0.95 with y and z kept.
 						if(main_stage == false){
 
-							chara_m = (GameObject)Instantiate (babaa);
+							chara_m = Instantiate (babaa);
 
 
 							ochi_follow = chara_m.GetComponent<ochi_follow> ();
@@ -56,9 +56,9 @@ public class chara_hyouji : MonoBehaviour {
 							ochi_follow.start_all ();
 																								
 						}else{
-							chara_m = (GameObject)Instantiate (ch1);
+							chara_m = Instantiate (ch1);
 
-							baba_m = (GameObject)Instantiate (babaa);
+							baba_m = Instantiate (babaa);
 							Vector3 torso_po = baba_m.transform.position;
 							torso_po.x = 0.95f;
 							baba_m.transform.position = torso_po;
@@ -78,7 +78,7 @@ public class chara_hyouji : MonoBehaviour {
 	/// </summary>
 	public void sasikae() {
 
-		chara_m = (GameObject)Instantiate (babaa_b);
+		chara_m = Instantiate (babaa_b);
 
 		GameObject f_chara = GameObject.Find ("ba01(Clone)");
 		chara_m.transform.position = f_chara.transform.position;

@@ -494,57 +494,57 @@ public class ochi_follow : MonoBehaviour
 
     void vo2f()
     {
-        vo3_i = Instantiate(vo3) as GameObject;
+        vo3_i = Instantiate(vo3);
 
     }
     void vo3f()
     {
-        vo4_i = Instantiate(vo4) as GameObject;
+        vo4_i = Instantiate(vo4);
 
     }
     void vo4f()
     {
-        vo5_i = Instantiate(vo5) as GameObject;
+        vo5_i = Instantiate(vo5);
 
     }
 
     void p_se1()
     {
-        p_hit_se1_i = Instantiate(p_hit_se1) as GameObject;
+        p_hit_se1_i = Instantiate(p_hit_se1);
     }
     void p_se2()
     {
-        p_hit_se2_i = Instantiate(p_hit_se2) as GameObject;
+        p_hit_se2_i = Instantiate(p_hit_se2);
     }
     void p_se3()
     {
-        p_hit_se3_i = Instantiate(p_hit_se3) as GameObject;
+        p_hit_se3_i = Instantiate(p_hit_se3);
     }
     void p_se4()
     {
-        p_hit_se4_i = Instantiate(p_hit_se4) as GameObject;
+        p_hit_se4_i = Instantiate(p_hit_se4);
     }
     void p_se5()
     {
-        p_hit_se5_i = Instantiate(p_hit_se5) as GameObject;
+        p_hit_se5_i = Instantiate(p_hit_se5);
     }
     void p_dmv1f()
     {
-        p_dmv1_i = Instantiate(p_dmv1) as GameObject;
+        p_dmv1_i = Instantiate(p_dmv1);
     }
     void p_dmv2f()
     {
-        p_dmv2_i = Instantiate(p_dmv2) as GameObject;
+        p_dmv2_i = Instantiate(p_dmv2);
     }
     void pro_dm_eff()
     {
-        foot_eff_i = Instantiate(foot_eff) as GameObject;
+        foot_eff_i = Instantiate(foot_eff);
         foot_eff_i.transform.position = pro_eff_pos.transform.position;
     }
 
     void pro_dm_eff2()
     {
-        foot_eff_i = Instantiate(foot_eff) as GameObject;
+        foot_eff_i = Instantiate(foot_eff);
         foot_eff_i.transform.position = zako_target.transform.position;
     }
 
@@ -590,7 +590,7 @@ public class ochi_follow : MonoBehaviour
 
     void hedbad_eff()
     {
-        hit_eff_p_i = Instantiate(hit_eff_p) as GameObject;
+        hit_eff_p_i = Instantiate(hit_eff_p);
         hit_eff_p_i.transform.position = hedbad_eff_pos.transform.position;
 
     }
@@ -771,12 +771,12 @@ public class ochi_follow : MonoBehaviour
     }
     void pro_dm_eff_ashi()
     {
-        foot_eff_i = Instantiate(foot_eff) as GameObject;
+        foot_eff_i = Instantiate(foot_eff);
         foot_eff_i.transform.position = totu_ef_pos.transform.position;
     }
     void el_eff()
     {
-        hit_eff_p_i = Instantiate(foot_eff) as GameObject;
+        hit_eff_p_i = Instantiate(foot_eff);
         hit_eff_p_i.transform.position = el_eff_pos.transform.position;
     }
 
@@ -1475,7 +1475,7 @@ pow_tame_false();
 
     void pro_on()
     {
-        kumi_camera_i = Instantiate(kumi_camera) as GameObject;
+        kumi_camera_i = Instantiate(kumi_camera);
         kumi_camera_i.transform.position = transform.position;
         kumi_camera_i.transform.rotation = transform.rotation;
 
@@ -1496,7 +1496,7 @@ pow_tame_false();
         Destroy(kumi_camera_i);
         if (kumi_seihi)
         {
-            waza_camera1_i = Instantiate(waza_camera1) as GameObject;
+            waza_camera1_i = Instantiate(waza_camera1);
             waza_camera1_i.transform.position = transform.position;
             waza_camera1_i.transform.rotation = transform.rotation;
             kumi_seikou();
@@ -1646,7 +1646,7 @@ pow_tame_false();
     void waza_c_n1()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = Instantiate(waza_camera2) as GameObject;
+        waza_camera2_i = Instantiate(waza_camera2);
         waza_camera2_i.transform.position = transform.position;
         waza_camera2_i.transform.rotation = transform.rotation;
         // The wait before the camera is removed is measured in scaled time, so slow-motion
@@ -1656,7 +1656,7 @@ pow_tame_false();
     void waza_c_n2()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = Instantiate(waza_camera3) as GameObject;
+        waza_camera2_i = Instantiate(waza_camera3);
         waza_camera2_i.transform.position = transform.position;
         waza_camera2_i.transform.rotation = transform.rotation;
         StartCoroutine(waza_c_off(waza_camera2_i, 3f));
@@ -1664,7 +1664,7 @@ pow_tame_false();
     void waza_c_n3()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = Instantiate(waza_camera4) as GameObject;
+        waza_camera2_i = Instantiate(waza_camera4);
         waza_camera2_i.transform.position = transform.position;
         waza_camera2_i.transform.rotation = transform.rotation;
         StartCoroutine(waza_c_off(waza_camera2_i, 4f));
@@ -1672,7 +1672,7 @@ pow_tame_false();
     void waza_c_n4()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = Instantiate(waza_camera5) as GameObject;
+        waza_camera2_i = Instantiate(waza_camera5);
         waza_camera2_i.transform.position = transform.position;
         waza_camera2_i.transform.rotation = transform.rotation;
         StartCoroutine(waza_c_off(waza_camera2_i, 3.3f));
@@ -1680,7 +1680,7 @@ pow_tame_false();
     void waza_c_n5()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = Instantiate(waza_camera6) as GameObject;
+        waza_camera2_i = Instantiate(waza_camera6);
         waza_camera2_i.transform.position = transform.position;
         waza_camera2_i.transform.rotation = transform.rotation;
         StartCoroutine(waza_c_off(waza_camera2_i, 4.8f));
@@ -2025,11 +2025,11 @@ pow_tame_false();
 
         if (fk)
         {
-            kaen_ef_i = Instantiate(koori_ef) as GameObject;
+            kaen_ef_i = Instantiate(koori_ef);
         }
         else
         {
-            kaen_ef_i = Instantiate(kaen_ef) as GameObject;
+            kaen_ef_i = Instantiate(kaen_ef);
         }
 
         kaen_ef_i.transform.position = new Vector3(hx, hy, hz);
@@ -2653,11 +2653,11 @@ pow_tame_false();
 
     void vo_yoke()
     {
-        vo1_i = Instantiate(vo1) as GameObject;
+        vo1_i = Instantiate(vo1);
     }
     void vo1f()
     {
-        vo2_i = Instantiate(vo2) as GameObject;
+        vo2_i = Instantiate(vo2);
     }
     void vokaif()
     {
@@ -2682,35 +2682,35 @@ pow_tame_false();
     }
     void vhuri1f()
     {
-        vhuri1_i = Instantiate(vhuri1) as GameObject;
+        vhuri1_i = Instantiate(vhuri1);
     }
     void vhuri2f()
     {
-        vhuri2_i = Instantiate(vhuri2) as GameObject;
+        vhuri2_i = Instantiate(vhuri2);
 
     }
     void vhuri3f()
     {
-        vhuri3_i = Instantiate(vhuri3) as GameObject;
+        vhuri3_i = Instantiate(vhuri3);
     }
     void vhuri4f()
     {
-        vhuri4_i = Instantiate(vhuri4) as GameObject;
+        vhuri4_i = Instantiate(vhuri4);
 
     }
     void vhuri5f()
     {
-        vhuri5_i = Instantiate(vhuri5) as GameObject;
+        vhuri5_i = Instantiate(vhuri5);
 
     }
     void vhuri6f()
     {
-        vhuri6_i = Instantiate(vhuri6) as GameObject;
+        vhuri6_i = Instantiate(vhuri6);
 
     }
     void vhuri7f()
     {
-        vhuri7_i = Instantiate(vhuri7) as GameObject;
+        vhuri7_i = Instantiate(vhuri7);
 
     }
     void vrazer_f()
@@ -2719,7 +2719,7 @@ pow_tame_false();
 
     void v_run_f()
     {
-        v_run_i = Instantiate(v_run) as GameObject;
+        v_run_i = Instantiate(v_run);
     }
     void v_run_d()
     {
@@ -2748,12 +2748,12 @@ pow_tame_false();
 
     void v_r_dm1f()
     {
-        v_r_dm1_i = Instantiate(v_r_dm1) as GameObject;
+        v_r_dm1_i = Instantiate(v_r_dm1);
     }
 
     void kachi_f()
     {
-        kachi1_i = Instantiate(kachi1) as GameObject;
+        kachi1_i = Instantiate(kachi1);
     }
     void atstop()
     {
@@ -2813,7 +2813,7 @@ pow_tame_false();
         sp_dm = true;
         syoutai.sp_on = true;
         GetComponent<CapsuleCollider>().enabled = false;
-        cam_sp_i = Instantiate(cam_sp) as GameObject;
+        cam_sp_i = Instantiate(cam_sp);
         cam_sp_i.transform.position = transform.position;
         cam_sp_i.transform.rotation = transform.rotation;
 
@@ -2888,7 +2888,7 @@ pow_tame_false();
         if (!tame_s)
         {
             tame_s = true;
-            vtame_i = Instantiate(vtame) as GameObject;
+            vtame_i = Instantiate(vtame);
         }
             sp_tame2 = true;
 
@@ -2982,7 +2982,7 @@ pow_tame_false();
 
         // The new instance is stored only in the local parameter. The field passed by the caller
         // does not change.
-        ireko = Instantiate(hontai) as GameObject;
+        ireko = Instantiate(hontai);
         ireko.transform.position = new Vector3(hx, hy, hz);
 
     }
@@ -3012,7 +3012,7 @@ pow_tame_false();
         var hy = eff_pos.transform.position.y;
         var hz = eff_pos.transform.position.z;
 
-        eff_pos_i = Instantiate(hit_obj) as GameObject;
+        eff_pos_i = Instantiate(hit_obj);
         eff_pos_i.transform.position = new Vector3(hx, hy, hz);
     }
 
@@ -3305,7 +3305,7 @@ pow_tame_false();
         }
         else if (big_ba == 1 || big_ba == 2)
         {
-            cam_shibou_i = Instantiate(cam_shibou2) as GameObject;
+            cam_shibou_i = Instantiate(cam_shibou2);
             cam_shibou_i.transform.position = transform.position;
         }
 

@@ -37,7 +37,7 @@ public class ochi_tuto_ok : MonoBehaviour {
 		// Guards against repeat clicks during the one-second delay; ones is never reset.
 		if(ones==false){
 			ones=true;
-			ok_sound_i = Instantiate(ok_sound) as GameObject;
+			ok_sound_i = Instantiate(ok_sound);
 			anim.SetBool("lvup_e",true);
 
 			Invoke("kesu",1f);

@@ -30,7 +30,7 @@ public class ochi_wakame : MonoBehaviour {
 			hit_eff_keisan();
 			ochi_wakame_m.tennsu +=1;
 
-			w_sound_i =Instantiate(w_sound) as GameObject;
+			w_sound_i =Instantiate(w_sound);
 		}
 
 	}
@@ -57,7 +57,7 @@ public class ochi_wakame : MonoBehaviour {
 	ex=transform.position.x;
 	ey=transform.position.y;
 	ez=transform.position.z;
-	eff_pos_i =  Instantiate(hit_obj) as GameObject;
+	eff_pos_i =  Instantiate(hit_obj);
 	eff_pos_i.transform.position = new Vector3(ex,ey,ez);
 	}
 	public void col_t(){

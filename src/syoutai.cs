@@ -129,7 +129,7 @@ void Start () {
 	void boss_umi(){
 		camera_fade.boss_stage=true;
 		camera_fade.boss_stage0=false;
-			i_syoutai =  Instantiate(ene_i_b) as GameObject;
+			i_syoutai =  Instantiate(ene_i_b);
 		// Moves ochi_follow.big_ba from 1 to 2 when the boss spawns.
 		if(ochi_follow.big_ba==1){ochi_follow.big_ba=2;}
 			i_syoutai.transform.parent = zakochara.transform;
@@ -214,7 +214,7 @@ void Start () {
 			old_kyori=0;
 		yield return new WaitForSeconds (time);
 		if(!boss_tou){
-			i_syoutai =  Instantiate(z_pos_ob) as GameObject;
+			i_syoutai =  Instantiate(z_pos_ob);
 			// Spreads the spawn randomly by up to ran_pos on x and z.
 			run_posz = Random.Range(ran_pos,ran_pos * -1);
 			run_posx = Random.Range(ran_pos, ran_pos *-1);

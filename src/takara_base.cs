@@ -113,7 +113,7 @@ public class takara_base : MonoBehaviour {
 {anim.SetBool("hako_close",false);}
 	public void shimeru(){
 
-		op_sound_i =  Instantiate(op_sound) as GameObject;
+		op_sound_i =  Instantiate(op_sound);
 		score_t.takara_open = false;
 		anim.SetBool("hako_close",true);
 	}

@@ -655,13 +655,13 @@ public class zako : MonoBehaviour
 
     void pro_dm_eff()
     {
-        foot_eff_i = GameObject.Instantiate(foot_eff) as GameObject;
+        foot_eff_i = GameObject.Instantiate(foot_eff);
         foot_eff_i.transform.position = pro_eff_pos.transform.position;
 
     }
     void pro_dm_eff2()
     {
-        foot_eff_i = GameObject.Instantiate(foot_eff) as GameObject;
+        foot_eff_i = GameObject.Instantiate(foot_eff);
         foot_eff_i.transform.position = ochi.transform.position;
     }
     void mot_kaijyo()
@@ -686,7 +686,7 @@ public class zako : MonoBehaviour
 
     void hedbad_eff()
     {
-        head_bad_eff_i = GameObject.Instantiate(head_bad_eff) as GameObject;
+        head_bad_eff_i = GameObject.Instantiate(head_bad_eff);
         head_bad_eff_i.transform.position = head_bad_pos.transform.position;
 
     }
@@ -791,7 +791,7 @@ public class zako : MonoBehaviour
 
     public void pro_on()
     {
-        waza_camera1_i = GameObject.Instantiate(waza_camera1) as GameObject;
+        waza_camera1_i = GameObject.Instantiate(waza_camera1);
         waza_camera1_i.transform.position = this.transform.position;
         waza_camera1_i.transform.rotation = this.transform.rotation;
 
@@ -844,7 +844,7 @@ public class zako : MonoBehaviour
     void waza_c_n1()
     {
         Destroy(waza_camera1_i);
-        waza_camera2_i = GameObject.Instantiate(waza_camera2) as GameObject;
+        waza_camera2_i = GameObject.Instantiate(waza_camera2);
         waza_camera2_i.transform.position = this.transform.position;
         waza_camera2_i.transform.rotation = this.transform.rotation;
         StartCoroutine(waza_c_off(waza_camera2_i, 2.5f));
@@ -852,7 +852,7 @@ public class zako : MonoBehaviour
     void waza_c_n2()
     {
         Destroy(waza_camera1_i);
-        waza_camera3_i = GameObject.Instantiate(waza_camera3) as GameObject;
+        waza_camera3_i = GameObject.Instantiate(waza_camera3);
         waza_camera3_i.transform.position = this.transform.position;
         waza_camera3_i.transform.rotation = this.transform.rotation;
         StartCoroutine(waza_c_off(waza_camera3_i, 3f));
@@ -861,7 +861,7 @@ public class zako : MonoBehaviour
     void waza_c_n3()
     {
         Destroy(waza_camera1_i);
-        waza_camera4_i = GameObject.Instantiate(waza_camera4) as GameObject;
+        waza_camera4_i = GameObject.Instantiate(waza_camera4);
         waza_camera4_i.transform.position = this.transform.position;
         waza_camera4_i.transform.rotation = this.transform.rotation;
         StartCoroutine(waza_c_off(waza_camera4_i, 4f));
@@ -869,7 +869,7 @@ public class zako : MonoBehaviour
     void waza_c_n4()
     {
         Destroy(waza_camera1_i);
-        waza_camera5_i = GameObject.Instantiate(waza_camera5) as GameObject;
+        waza_camera5_i = GameObject.Instantiate(waza_camera5);
         waza_camera5_i.transform.position = this.transform.position;
         waza_camera5_i.transform.rotation = this.transform.rotation;
         StartCoroutine(waza_c_off(waza_camera5_i, 3.3f));
@@ -878,7 +878,7 @@ public class zako : MonoBehaviour
     void waza_c_n5()
     {
         Destroy(waza_camera1_i);
-        waza_camera6_i = GameObject.Instantiate(waza_camera6) as GameObject;
+        waza_camera6_i = GameObject.Instantiate(waza_camera6);
         waza_camera6_i.transform.position = this.transform.position;
         waza_camera6_i.transform.rotation = this.transform.rotation;
         StartCoroutine(waza_c_off(waza_camera6_i, 4.8f));
@@ -1106,7 +1106,7 @@ public class zako : MonoBehaviour
     {
         if (junp_end_sound != null)
         {
-            junp_end_sound_i = GameObject.Instantiate(junp_end_sound) as GameObject;
+            junp_end_sound_i = GameObject.Instantiate(junp_end_sound);
         }
     }
 
@@ -1124,16 +1124,16 @@ public class zako : MonoBehaviour
 
     void v_dame1()
     {
-        vdame1_i = GameObject.Instantiate(vdame1) as GameObject;
+        vdame1_i = GameObject.Instantiate(vdame1);
     }
     void v_dame2()
     {
-        vdame2_i = GameObject.Instantiate(vdame2) as GameObject;
+        vdame2_i = GameObject.Instantiate(vdame2);
     }
 
     void v_dame3_2()
     {
-        vdame3_i = GameObject.Instantiate(vdame3) as GameObject;
+        vdame3_i = GameObject.Instantiate(vdame3);
     }
     void v_dame3()
     {
@@ -1143,15 +1143,15 @@ public class zako : MonoBehaviour
         ran_dame = Random.Range(0, 90);
         if (ran_dame > 0 && ran_dame <= 30)
         {
-            vdame3_i = GameObject.Instantiate(vdame3) as GameObject;
+            vdame3_i = GameObject.Instantiate(vdame3);
         }
         else if (ran_dame > 30 && ran_dame <= 60)
         {
-            vdame2_i = GameObject.Instantiate(vdame2) as GameObject;
+            vdame2_i = GameObject.Instantiate(vdame2);
         }
         else
         {
-            vdame1_i = GameObject.Instantiate(vdame1) as GameObject;
+            vdame1_i = GameObject.Instantiate(vdame1);
         }
     }
     void v_huri1()
@@ -2260,7 +2260,7 @@ public class zako : MonoBehaviour
 
         if (b_dir_f)
         {
-            kirimomi_wtu = GameObject.Instantiate(b_die) as GameObject;
+            kirimomi_wtu = GameObject.Instantiate(b_die);
         }
         else
         {
@@ -2270,7 +2270,7 @@ public class zako : MonoBehaviour
 
             if (ran_sibou <= 9)
             {
-                kirimomi_wtu = GameObject.Instantiate(kirimomi) as GameObject;
+                kirimomi_wtu = GameObject.Instantiate(kirimomi);
                 kirimomi_s kirimomi_s = kirimomi_wtu.GetComponent<kirimomi_s>();
 
                 //どっち側から攻撃受けたか
@@ -2279,7 +2279,7 @@ public class zako : MonoBehaviour
             }
             else if (ran_sibou >= 10 && ran_sibou <= 19)
             { //横たおし
-                kirimomi_wtu = GameObject.Instantiate(kirimomi_tate) as GameObject;
+                kirimomi_wtu = GameObject.Instantiate(kirimomi_tate);
                 kirimomi_s kirimomi_s = kirimomi_wtu.GetComponent<kirimomi_s>();
 
                 kirimomi_s.zenngo_dm = damege_houkou;
@@ -2309,7 +2309,7 @@ public class zako : MonoBehaviour
         float roty = ya_pos.transform.eulerAngles.y;
         float rotz = ya_pos.transform.eulerAngles.z;
 
-        ya_utu = GameObject.Instantiate(ya) as GameObject;
+        ya_utu = GameObject.Instantiate(ya);
 
         ya_utu.transform.position = new Vector3(posx, posy, posz);
 
@@ -2842,7 +2842,7 @@ public class zako : MonoBehaviour
 
     void tatumaki_s()
     {
-        tatumaki_i = GameObject.Instantiate(tatumaki) as GameObject;
+        tatumaki_i = GameObject.Instantiate(tatumaki);
 
         tatumaki_i.transform.position = transform.position;
     }
@@ -2957,7 +2957,7 @@ public class zako : MonoBehaviour
 
     void foot_start()
     {
-        foot_eff_i = GameObject.Instantiate(foot_eff) as GameObject;
+        foot_eff_i = GameObject.Instantiate(foot_eff);
         foot_eff_i.transform.position = foot_pos_o.transform.position;
 
     }
@@ -3004,7 +3004,7 @@ public class zako : MonoBehaviour
         float posy = eff_pos.transform.position.y;
         float posz = eff_pos.transform.position.z;
 
-        eff_pos_i = GameObject.Instantiate(hit_obj) as GameObject;
+        eff_pos_i = GameObject.Instantiate(hit_obj);
 
         eff_pos_i.transform.position = new Vector3(posx, posy, posz);
     }
@@ -3040,7 +3040,7 @@ public class zako : MonoBehaviour
         float posy = eff_pos.transform.position.y;
         float posz = eff_pos.transform.position.z;
 
-        eff_pos_i = GameObject.Instantiate(debu_kaihi_col) as GameObject;
+        eff_pos_i = GameObject.Instantiate(debu_kaihi_col);
 
         eff_pos_i.transform.position = new Vector3(posx, posy, posz);
 
