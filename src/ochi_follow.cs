@@ -2019,10 +2019,6 @@ pow_tame_false();
         // such direct child, this fails.
         GameObject hips_obj = transform.FindChild("Hips").gameObject;
 
-        var hx = hips_obj.transform.position.x;
-        var hy = hips_obj.transform.position.y;
-        var hz = hips_obj.transform.position.z;
-
         if (fk)
         {
             kaen_ef_i = Instantiate(koori_ef);
@@ -2032,7 +2028,7 @@ pow_tame_false();
             kaen_ef_i = Instantiate(kaen_ef);
         }
 
-        kaen_ef_i.transform.position = new Vector3(hx, hy, hz);
+        kaen_ef_i.transform.position = hips_obj.transform.position;
         kaen_ef_i.transform.parent = hips_obj.transform;
 
 
@@ -2976,14 +2972,10 @@ pow_tame_false();
     public void eff_pos_keisan(GameObject hontai, GameObject ireko, GameObject efpos)
     {
 
-        var hx = efpos.transform.position.x;
-        var hy = efpos.transform.position.y;
-        var hz = efpos.transform.position.z;
-
         // The new instance is stored only in the local parameter. The field passed by the caller
         // does not change.
         ireko = Instantiate(hontai);
-        ireko.transform.position = new Vector3(hx, hy, hz);
+        ireko.transform.position = efpos.transform.position;
 
     }
 
@@ -3008,12 +3000,8 @@ pow_tame_false();
     }
     void hit_eff_keisan(GameObject hit_obj)
     {
-        var hx = eff_pos.transform.position.x;
-        var hy = eff_pos.transform.position.y;
-        var hz = eff_pos.transform.position.z;
-
         eff_pos_i = Instantiate(hit_obj);
-        eff_pos_i.transform.position = new Vector3(hx, hy, hz);
+        eff_pos_i.transform.position = eff_pos.transform.position;
     }
 
     void at01mc()

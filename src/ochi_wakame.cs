@@ -51,14 +51,8 @@ public class ochi_wakame : MonoBehaviour {
 	}
 
 	void eff_yobi(GameObject hit_obj){
-		float ex ; 
-	float ey ; 
-	float ez ; 
-	ex=transform.position.x;
-	ey=transform.position.y;
-	ez=transform.position.z;
 	eff_pos_i =  Instantiate(hit_obj);
-	eff_pos_i.transform.position = new Vector3(ex,ey,ez);
+	eff_pos_i.transform.position = transform.position;
 	}
 	public void col_t(){
 		GetComponent<BoxCollider>().enabled =true;

@@ -82,12 +82,8 @@ public class ochi_zukan_mot : MonoBehaviour {
 		// started.
 		if(mot_on && !ones_f ){
 			ones_f = true;
-string pose_no;
-string babo;
-pose_no=mot_pose.ToString();
 // mot_pose 3 gives the parameter "pose3"; valid values are 0 to 10.
-babo="pose"+pose_no;
-anim.SetBool(babo,true);
+anim.SetBool("pose"+mot_pose,true);
 transform.rotation = Quaternion.Euler(0,180,0);
 	}
 

@@ -2150,19 +2150,11 @@ public class zako : MonoBehaviour
 
     void ie2_umidashi()
     {
-        float posx = transform.position.x;
-        float posy = transform.position.y;
-        float posz = transform.position.z;
-
-        float rotx = transform.localEulerAngles.x;
-        float roty = transform.localEulerAngles.y;
-        float rotz = transform.localEulerAngles.z;
-
         ie2.SetActive(true);
 
-        ie2.transform.position = new Vector3(posx, posy, posz);
+        ie2.transform.position = transform.position;
 
-        ie2.transform.localEulerAngles = new Vector3(rotx, roty, rotz);
+        ie2.transform.localEulerAngles = transform.localEulerAngles;
     }
 
     void ie_mot_f()
@@ -2301,19 +2293,11 @@ public class zako : MonoBehaviour
 
     void ya_start()
     {
-        float posx = ya_pos.transform.position.x;
-        float posy = ya_pos.transform.position.y;
-        float posz = ya_pos.transform.position.z;
-
-        float rotx = ya_pos.transform.eulerAngles.x;
-        float roty = ya_pos.transform.eulerAngles.y;
-        float rotz = ya_pos.transform.eulerAngles.z;
-
         ya_utu = GameObject.Instantiate(ya);
 
-        ya_utu.transform.position = new Vector3(posx, posy, posz);
+        ya_utu.transform.position = ya_pos.transform.position;
 
-        ya_utu.transform.localEulerAngles = new Vector3(rotx, roty, rotz);
+        ya_utu.transform.localEulerAngles = ya_pos.transform.eulerAngles;
     }
 
     public void ran_koudou()
@@ -3000,13 +2984,9 @@ public class zako : MonoBehaviour
 
     void hit_eff_keisan(GameObject hit_obj)
     {
-        float posx = eff_pos.transform.position.x;
-        float posy = eff_pos.transform.position.y;
-        float posz = eff_pos.transform.position.z;
-
         eff_pos_i = GameObject.Instantiate(hit_obj);
 
-        eff_pos_i.transform.position = new Vector3(posx, posy, posz);
+        eff_pos_i.transform.position = eff_pos.transform.position;
     }
 
 
@@ -3036,13 +3016,9 @@ public class zako : MonoBehaviour
 
     void at_debu_kai_tru()
     {
-        float posx = eff_pos.transform.position.x;
-        float posy = eff_pos.transform.position.y;
-        float posz = eff_pos.transform.position.z;
-
         eff_pos_i = GameObject.Instantiate(debu_kaihi_col);
 
-        eff_pos_i.transform.position = new Vector3(posx, posy, posz);
+        eff_pos_i.transform.position = eff_pos.transform.position;
 
         eff_pos_i.transform.parent = transform;
     }
