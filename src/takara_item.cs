@@ -90,7 +90,6 @@ public class takara_item : MonoBehaviour
         foreach (int i_c in namber)
         {
             i_number_k = i_c + 1;
-            string i_number_k_s = i_number_k.ToString();
             if (transform.name == "item"+i_number_k)
             {
                 item_i = items[i_c];
