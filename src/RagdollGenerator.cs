@@ -101,15 +101,15 @@ public class RagdollGenerator : MonoBehaviour {
 				} else if (c_f2 == 2) {
 
 					// Cases 2 and 3 differ only in x direction, -50 versus +50.
-					item5_mot itembool = GameObject.Find ("item07_m").GetComponent<item5_mot> ();
-					itembool.taihou = true;
+					item5_mot item5_mot = GameObject.Find ("item07_m").GetComponent<item5_mot> ();
+					item5_mot.taihou = true;
 					dstChild.GetComponent<Rigidbody> ().AddForce (-50, 60, 0, ForceMode.VelocityChange);
 					dstChild.GetComponent<Rigidbody> ().AddTorque (Vector3.down * 1000);
 
 				} else if (c_f2 == 3) {
 
-					item5_mot itembool = GameObject.Find ("item07_m").GetComponent<item5_mot> ();
-					itembool.taihou = true;
+					item5_mot item5_mot = GameObject.Find ("item07_m").GetComponent<item5_mot> ();
+					item5_mot.taihou = true;
 					dstChild.GetComponent<Rigidbody> ().AddForce (50, 60, 0, ForceMode.VelocityChange);
 					dstChild.GetComponent<Rigidbody> ().AddTorque (Vector3.down * 1000);
 

@@ -202,8 +202,8 @@ public class ochi_timmer : MonoBehaviour {
 		game_f = false;
 
 		// The last object tagged big_ba is used; if there are none, the GetComponent call throws.
-		GameObject nc = serchTag2(this.gameObject, "big_ba");
-		ochi_follow = nc.GetComponent<ochi_follow> ();
+		GameObject ochi_chara = serchTag2(this.gameObject, "big_ba");
+		ochi_follow = ochi_chara.GetComponent<ochi_follow> ();
 
 		kumi_tap.SetActive (false);
 
